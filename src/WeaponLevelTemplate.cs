@@ -1,0 +1,60 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Level row. Weapons and skills link to these rows by key through Tem.
+/// </summary>
+public class WeaponLevelTemplate
+{
+    public string key;
+
+    protected static System.Collections.Generic.Dictionary<string, WeaponLevelTemplate> msData = new System.Collections.Generic.Dictionary<string, WeaponLevelTemplate>();
+
+    protected static string sCSV = "";
+
+    protected static bool sInitialized;
+
+    public static void SetSerializeCsv(string csv)
+    {
+        sCSV = csv;
+        sInitialized = false;
+    }
+
+    protected static void Serialize()
+    {
+        if (sInitialized)
+        {
+            return;
+        }
+        sInitialized = true;
+        ConfigManager.Initialize();
+        msData.Clear();
+        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] separator = new[] { "%^%" };
+        for (int i = 0; i < array.Length; i++)
+        {
+            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            WeaponLevelTemplate data = new WeaponLevelTemplate();
+            data.key                        = array2[0];
+            msData.Add(data.key, data);
+        }
+    }
+
+    public static WeaponLevelTemplate Tem(params object[] keys)
+    {
+        Serialize();
+        string text = keys[0].ToString();
+        if (keys.Length > 1)
+        {
+            for (int i = 1; i < keys.Length; i++)
+            {
+                text = text + ":" + keys[i];
+            }
+        }
+        if (msData.TryGetValue(text, out WeaponLevelTemplate value))
+        {
+            return value;
+        }
+        return null;
+    }
+}

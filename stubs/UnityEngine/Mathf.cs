@@ -1,0 +1,11 @@
+// Stand-in for Unity's Mathf.
+namespace UnityEngine
+{
+    public static class Mathf
+    {
+        public static int Clamp(int value, int min, int max)
+        {
+            return System.Math.Clamp(value, min, max);
+        }
+    }
+}
