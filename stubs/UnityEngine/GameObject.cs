@@ -66,7 +66,7 @@ namespace UnityEngine
             }
             for (int i = 0; i < transform.childCount; i++)
             {
-                transform.GetChild(i).gameObject.Copy().transform.SetParent(copy.transform, false);
+                Instantiate(transform.GetChild(i).gameObject, copy.transform);
             }
             return copy;
         }
