@@ -8,7 +8,7 @@ public class AttributeUnitTemplate
 {
     public string key;
 
-    protected static System.Collections.Generic.Dictionary<string, AttributeUnitTemplate> msData = new System.Collections.Generic.Dictionary<string, AttributeUnitTemplate>();
+    protected static Dictionary<string, AttributeUnitTemplate> msData = new Dictionary<string, AttributeUnitTemplate>();
 
     protected static string sCSV = "";
 
@@ -29,11 +29,11 @@ public class AttributeUnitTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             AttributeUnitTemplate data = new AttributeUnitTemplate();
             data.key                        = array2[0];
             msData.Add(data.key, data);

@@ -23,7 +23,7 @@ public class MonsterTemplate
 
     public float attackRadius;
 
-    protected static System.Collections.Generic.Dictionary<string, MonsterTemplate> msData = new System.Collections.Generic.Dictionary<string, MonsterTemplate>();
+    protected static Dictionary<string, MonsterTemplate> msData = new Dictionary<string, MonsterTemplate>();
 
     protected static string sCSV = "";
 
@@ -49,11 +49,11 @@ public class MonsterTemplate
         msData.Clear();
         // Empty text still yields one empty row, and array2[1] then throws. A trailing row
         // separator does the same.
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             MonsterTemplate data = new MonsterTemplate();
             data.key                        = array2[0];
             data.prefabPath                 = array2[1];

@@ -14,7 +14,7 @@ public class ObstacleTemplate
 
     public int hp;
 
-    protected static System.Collections.Generic.Dictionary<string, ObstacleTemplate> msData = new System.Collections.Generic.Dictionary<string, ObstacleTemplate>();
+    protected static Dictionary<string, ObstacleTemplate> msData = new Dictionary<string, ObstacleTemplate>();
 
     protected static string sCSV = "";
 
@@ -37,11 +37,11 @@ public class ObstacleTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             ObstacleTemplate data = new ObstacleTemplate();
             data.key                        = array2[0];
             data.prefabPath                 = array2[1];

@@ -73,7 +73,7 @@ public class PrimaryWeaponTemplate
 
     public List<WeaponLevelTemplate> levelList = new List<WeaponLevelTemplate>();
 
-    protected static System.Collections.Generic.Dictionary<string, PrimaryWeaponTemplate> msData = new System.Collections.Generic.Dictionary<string, PrimaryWeaponTemplate>();
+    protected static Dictionary<string, PrimaryWeaponTemplate> msData = new Dictionary<string, PrimaryWeaponTemplate>();
 
     protected static string sCSV = "";
 
@@ -96,13 +96,13 @@ public class PrimaryWeaponTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
             // Every row needs at least 26 fields (index 25). A shorter row throws, and the rows
             // after it are never loaded.
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             PrimaryWeaponTemplate data = new PrimaryWeaponTemplate();
             data.key                        = array2[0];
             try

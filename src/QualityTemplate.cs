@@ -21,7 +21,7 @@ public class QualityTemplate
 
     public int level;
 
-    protected static System.Collections.Generic.Dictionary<string, QualityTemplate> msData = new System.Collections.Generic.Dictionary<string, QualityTemplate>();
+    protected static Dictionary<string, QualityTemplate> msData = new Dictionary<string, QualityTemplate>();
 
     protected static string sCSV = "";
 
@@ -42,11 +42,11 @@ public class QualityTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             QualityTemplate data = new QualityTemplate();
             data.key                        = array2[0];
             // Empty parts are skipped, so "a,,b" gives two descriptions and a blank cell gives

@@ -22,7 +22,7 @@ public class SceneRewardTemplate
 
     public int rewardValue;
 
-    protected static System.Collections.Generic.Dictionary<string, SceneRewardTemplate> msData = new System.Collections.Generic.Dictionary<string, SceneRewardTemplate>();
+    protected static Dictionary<string, SceneRewardTemplate> msData = new Dictionary<string, SceneRewardTemplate>();
 
     protected static string sCSV = "";
 
@@ -45,11 +45,11 @@ public class SceneRewardTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             SceneRewardTemplate data = new SceneRewardTemplate();
             data.key                        = array2[0];
             try

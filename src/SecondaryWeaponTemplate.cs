@@ -48,7 +48,7 @@ public class SecondaryWeaponTemplate
 
     public List<WeaponLevelTemplate> levelList = new List<WeaponLevelTemplate>();
 
-    protected static System.Collections.Generic.Dictionary<string, SecondaryWeaponTemplate> msData = new System.Collections.Generic.Dictionary<string, SecondaryWeaponTemplate>();
+    protected static Dictionary<string, SecondaryWeaponTemplate> msData = new Dictionary<string, SecondaryWeaponTemplate>();
 
     protected static string sCSV = "";
 
@@ -71,11 +71,11 @@ public class SecondaryWeaponTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             SecondaryWeaponTemplate data = new SecondaryWeaponTemplate();
             data.key                        = array2[0];
             data.prefabPath                 = array2[1];

@@ -27,7 +27,7 @@ public class SigninTemplate
 
     public int gemRewardCount;
 
-    protected static System.Collections.Generic.Dictionary<string, SigninTemplate> msData = new System.Collections.Generic.Dictionary<string, SigninTemplate>();
+    protected static Dictionary<string, SigninTemplate> msData = new Dictionary<string, SigninTemplate>();
 
     protected static string sCSV = "";
 
@@ -52,11 +52,11 @@ public class SigninTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             SigninTemplate data = new SigninTemplate();
             data.key                        = array2[0];
             data.icon                       = array2[1];

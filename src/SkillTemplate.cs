@@ -62,7 +62,7 @@ public class SkillTemplate
 
     public List<WeaponLevelTemplate> levelList = new List<WeaponLevelTemplate>();
 
-    protected static System.Collections.Generic.Dictionary<string, SkillTemplate> msData = new System.Collections.Generic.Dictionary<string, SkillTemplate>();
+    protected static Dictionary<string, SkillTemplate> msData = new Dictionary<string, SkillTemplate>();
 
     protected static string sCSV = "";
 
@@ -85,11 +85,11 @@ public class SkillTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             SkillTemplate data = new SkillTemplate();
             data.key                        = array2[0];
             try

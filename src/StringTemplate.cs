@@ -8,7 +8,7 @@ public class StringTemplate
 {
     public string key;
 
-    protected static System.Collections.Generic.Dictionary<string, StringTemplate> msData = new System.Collections.Generic.Dictionary<string, StringTemplate>();
+    protected static Dictionary<string, StringTemplate> msData = new Dictionary<string, StringTemplate>();
 
     protected static string sCSV = "";
 
@@ -29,11 +29,11 @@ public class StringTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             StringTemplate data = new StringTemplate();
             data.key                        = array2[0];
             msData.Add(data.key, data);

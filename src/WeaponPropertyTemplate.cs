@@ -8,7 +8,7 @@ public class WeaponPropertyTemplate
 {
     public string key;
 
-    protected static System.Collections.Generic.Dictionary<string, WeaponPropertyTemplate> msData = new System.Collections.Generic.Dictionary<string, WeaponPropertyTemplate>();
+    protected static Dictionary<string, WeaponPropertyTemplate> msData = new Dictionary<string, WeaponPropertyTemplate>();
 
     protected static string sCSV = "";
 
@@ -29,11 +29,11 @@ public class WeaponPropertyTemplate
         sInitialized = true;
         ConfigManager.Initialize();
         msData.Clear();
-        string[] array = sCSV.Split(new[] { "%-%\n" }, System.StringSplitOptions.None);
+        string[] array = sCSV.Split(new[] { "%-%\n" }, StringSplitOptions.None);
         string[] separator = new[] { "%^%" };
         for (int i = 0; i < array.Length; i++)
         {
-            string[] array2 = array[i].Split(separator, System.StringSplitOptions.None);
+            string[] array2 = array[i].Split(separator, StringSplitOptions.None);
             WeaponPropertyTemplate data = new WeaponPropertyTemplate();
             data.key                        = array2[0];
             msData.Add(data.key, data);
