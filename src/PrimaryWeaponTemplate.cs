@@ -131,7 +131,7 @@ public class PrimaryWeaponTemplate
             {
                 if (array4[j] != "")
                 {
-                    data.nameList.Add(StringTemplate.Tem(new object[] { array4[j] }));
+                    data.nameList.Add(StringTemplate.Tem(array4[j]));
                 }
             }
             if (data.nameList.Count > 0)
@@ -143,7 +143,7 @@ public class PrimaryWeaponTemplate
             {
                 if (array6[k] != "")
                 {
-                    data.descriptionList.Add(StringTemplate.Tem(new object[] { array6[k] }));
+                    data.descriptionList.Add(StringTemplate.Tem(array6[k]));
                 }
             }
             if (data.descriptionList.Count > 0)
@@ -155,7 +155,7 @@ public class PrimaryWeaponTemplate
             {
                 if (array8[l] != "")
                 {
-                    data.weaponPropertyList.Add(WeaponPropertyTemplate.Tem(new object[] { array8[l] }));
+                    data.weaponPropertyList.Add(WeaponPropertyTemplate.Tem(array8[l]));
                 }
             }
             if (data.weaponPropertyList.Count > 0)
@@ -169,7 +169,7 @@ public class PrimaryWeaponTemplate
                 {
                     // QualityTemplate.Tem returns null for an unknown key, and that null is still
                     // added. So quality can be null even when the cell is not blank.
-                    data.qualityList.Add(QualityTemplate.Tem(new object[] { array10[m] }));
+                    data.qualityList.Add(QualityTemplate.Tem(array10[m]));
                 }
             }
             if (data.qualityList.Count > 0)
@@ -194,7 +194,7 @@ public class PrimaryWeaponTemplate
             {
                 if (array12[n] != "")
                 {
-                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(new object[] { array12[n] }));
+                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(array12[n]));
                 }
             }
             if (data.attributeSetList.Count > 0)
@@ -206,7 +206,7 @@ public class PrimaryWeaponTemplate
             {
                 if (array14[num2] != "")
                 {
-                    data.levelList.Add(WeaponLevelTemplate.Tem(new object[] { array14[num2] }));
+                    data.levelList.Add(WeaponLevelTemplate.Tem(array14[num2]));
                 }
             }
             if (data.levelList.Count > 0)

@@ -56,7 +56,7 @@ public class QualityTemplate
             {
                 if (array3[j] != "")
                 {
-                    data.descriptionList.Add(StringTemplate.Tem(new object[] { array3[j] }));
+                    data.descriptionList.Add(StringTemplate.Tem(array3[j]));
                 }
             }
             if (data.descriptionList.Count > 0)
@@ -69,7 +69,7 @@ public class QualityTemplate
             // Unlike the TryParse columns, a blank or non-numeric part throws here. The cell needs
             // at least four comma parts: "1,0.5,0,1" gives opaque orange. Values are not rescaled,
             // so 0-255 numbers stay as written.
-            data.color                      = new Color((float.Parse(array5[0])), (float.Parse(array5[1])), (float.Parse(array5[2])), (float.Parse(array5[3])));
+            data.color                      = new Color(float.Parse(array5[0]), float.Parse(array5[1]), float.Parse(array5[2]), float.Parse(array5[3]));
             // level stays 0 when the cell is blank or not an integer.
             int.TryParse(array2[5], out data.level);
             msData.Add(data.key, data);

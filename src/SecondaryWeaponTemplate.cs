@@ -83,7 +83,7 @@ public class SecondaryWeaponTemplate
             // followPosition is written as "x,y,z": "0,1.5,-2" gives Vector3(0, 1.5, -2). Fewer
             // than three parts or any non-number throws, unlike the lenient columns.
             string[] array3 = array2[3].Split(',');
-            data.followPosition             = new Vector3((float.Parse(array3[0])), (float.Parse(array3[1])), (float.Parse(array3[2])));
+            data.followPosition             = new Vector3(float.Parse(array3[0]), float.Parse(array3[1]), float.Parse(array3[2]));
             try
             {
                 // Enum.Parse is case-sensitive. Blank or unknown names give None.
@@ -103,7 +103,7 @@ public class SecondaryWeaponTemplate
             {
                 if (array5[j] != "")
                 {
-                    data.nameList.Add(StringTemplate.Tem(new object[] { array5[j] }));
+                    data.nameList.Add(StringTemplate.Tem(array5[j]));
                 }
             }
             if (data.nameList.Count > 0)
@@ -115,7 +115,7 @@ public class SecondaryWeaponTemplate
             {
                 if (array7[k] != "")
                 {
-                    data.descriptionList.Add(StringTemplate.Tem(new object[] { array7[k] }));
+                    data.descriptionList.Add(StringTemplate.Tem(array7[k]));
                 }
             }
             if (data.descriptionList.Count > 0)
@@ -128,7 +128,7 @@ public class SecondaryWeaponTemplate
             {
                 if (array9[l] != "")
                 {
-                    data.qualityList.Add(QualityTemplate.Tem(new object[] { array9[l] }));
+                    data.qualityList.Add(QualityTemplate.Tem(array9[l]));
                 }
             }
             if (data.qualityList.Count > 0)
@@ -143,7 +143,7 @@ public class SecondaryWeaponTemplate
             {
                 if (array11[m] != "")
                 {
-                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(new object[] { array11[m] }));
+                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(array11[m]));
                 }
             }
             if (data.attributeSetList.Count > 0)
@@ -155,7 +155,7 @@ public class SecondaryWeaponTemplate
             {
                 if (array13[n] != "")
                 {
-                    data.levelList.Add(WeaponLevelTemplate.Tem(new object[] { array13[n] }));
+                    data.levelList.Add(WeaponLevelTemplate.Tem(array13[n]));
                 }
             }
             if (data.levelList.Count > 0)

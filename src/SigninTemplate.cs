@@ -67,7 +67,7 @@ public class SigninTemplate
                 {
                     // Calling PrimaryWeaponTemplate.Tem parses that table, and its own links, on
                     // first use. An unknown key returns null, and the null is kept.
-                    data.primaryWeaponList.Add(PrimaryWeaponTemplate.Tem(new object[] { array3[j] }));
+                    data.primaryWeaponList.Add(PrimaryWeaponTemplate.Tem(array3[j]));
                 }
             }
             if (data.primaryWeaponList.Count > 0)
@@ -81,7 +81,7 @@ public class SigninTemplate
             {
                 if (array5[k] != "")
                 {
-                    data.secondaryWeaponList.Add(SecondaryWeaponTemplate.Tem(new object[] { array5[k] }));
+                    data.secondaryWeaponList.Add(SecondaryWeaponTemplate.Tem(array5[k]));
                 }
             }
             if (data.secondaryWeaponList.Count > 0)
@@ -93,7 +93,7 @@ public class SigninTemplate
             {
                 if (array7[l] != "")
                 {
-                    data.skillList.Add(SkillTemplate.Tem(new object[] { array7[l] }));
+                    data.skillList.Add(SkillTemplate.Tem(array7[l]));
                 }
             }
             if (data.skillList.Count > 0)

@@ -134,7 +134,7 @@ public class SkillTemplate
             {
                 if (array4[j] != "")
                 {
-                    data.nameList.Add(StringTemplate.Tem(new object[] { array4[j] }));
+                    data.nameList.Add(StringTemplate.Tem(array4[j]));
                 }
             }
             if (data.nameList.Count > 0)
@@ -146,7 +146,7 @@ public class SkillTemplate
             {
                 if (array6[k] != "")
                 {
-                    data.descriptionList.Add(StringTemplate.Tem(new object[] { array6[k] }));
+                    data.descriptionList.Add(StringTemplate.Tem(array6[k]));
                 }
             }
             if (data.descriptionList.Count > 0)
@@ -160,7 +160,7 @@ public class SkillTemplate
                 {
                     // QualityTemplate.Tem returns null for unknown keys, and that null still
                     // enters qualityList.
-                    data.qualityList.Add(QualityTemplate.Tem(new object[] { array8[l] }));
+                    data.qualityList.Add(QualityTemplate.Tem(array8[l]));
                 }
             }
             if (data.qualityList.Count > 0)
@@ -175,7 +175,7 @@ public class SkillTemplate
             {
                 if (array10[m] != "")
                 {
-                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(new object[] { array10[m] }));
+                    data.attributeSetList.Add(AttributeUnitTemplate.Tem(array10[m]));
                 }
             }
             if (data.attributeSetList.Count > 0)
@@ -187,7 +187,7 @@ public class SkillTemplate
             {
                 if (array12[n] != "")
                 {
-                    data.levelList.Add(WeaponLevelTemplate.Tem(new object[] { array12[n] }));
+                    data.levelList.Add(WeaponLevelTemplate.Tem(array12[n]));
                 }
             }
             if (data.levelList.Count > 0)
