@@ -43,15 +43,15 @@ public class AttributeUnitTemplate
     public static AttributeUnitTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out AttributeUnitTemplate value))
+        if (msData.TryGetValue(key, out AttributeUnitTemplate value))
         {
             return value;
         }

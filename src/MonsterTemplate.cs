@@ -81,16 +81,16 @@ public class MonsterTemplate
     public static List<MonsterTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<MonsterTemplate> list = new List<MonsterTemplate>();
         foreach (KeyValuePair<string, MonsterTemplate> kv in msData)
         {
             // Both sides end in ":", so "1" never matches "10". Lis(1) returns "1" and "1:2" only.
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -107,15 +107,15 @@ public class MonsterTemplate
     public static MonsterTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out MonsterTemplate value))
+        if (msData.TryGetValue(key, out MonsterTemplate value))
         {
             return value;
         }

@@ -55,15 +55,15 @@ public class ObstacleTemplate
     public static List<ObstacleTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<ObstacleTemplate> list = new List<ObstacleTemplate>();
         foreach (KeyValuePair<string, ObstacleTemplate> kv in msData)
         {
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -83,15 +83,15 @@ public class ObstacleTemplate
         Serialize();
         // An empty key list throws here. Tem("a", 2) looks up "a:2" and returns null when it is
         // absent.
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out ObstacleTemplate value))
+        if (msData.TryGetValue(key, out ObstacleTemplate value))
         {
             return value;
         }

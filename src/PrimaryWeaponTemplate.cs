@@ -221,17 +221,17 @@ public class PrimaryWeaponTemplate
     public static List<PrimaryWeaponTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<PrimaryWeaponTemplate> list = new List<PrimaryWeaponTemplate>();
         foreach (KeyValuePair<string, PrimaryWeaponTemplate> kv in msData)
         {
             // With no keys the prefix is "" and every weapon matches, in dictionary enumeration
             // order.
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -248,15 +248,15 @@ public class PrimaryWeaponTemplate
     public static PrimaryWeaponTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out PrimaryWeaponTemplate value))
+        if (msData.TryGetValue(key, out PrimaryWeaponTemplate value))
         {
             return value;
         }

@@ -79,15 +79,15 @@ public class QualityTemplate
     public static List<QualityTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<QualityTemplate> list = new List<QualityTemplate>();
         foreach (KeyValuePair<string, QualityTemplate> kv in msData)
         {
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -106,15 +106,15 @@ public class QualityTemplate
     public static QualityTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out QualityTemplate value))
+        if (msData.TryGetValue(key, out QualityTemplate value))
         {
             return value;
         }

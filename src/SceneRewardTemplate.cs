@@ -77,17 +77,17 @@ public class SceneRewardTemplate
     public static List<SceneRewardTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
             // Each key part gets a trailing ":". Lis("coin") builds "coin:" and matches "coin" and
             // "coin:big", but not "coins".
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<SceneRewardTemplate> list = new List<SceneRewardTemplate>();
         foreach (KeyValuePair<string, SceneRewardTemplate> kv in msData)
         {
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -105,15 +105,15 @@ public class SceneRewardTemplate
     {
         Serialize();
         // keys[0] is converted with ToString, so a null first key throws NullReferenceException.
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out SceneRewardTemplate value))
+        if (msData.TryGetValue(key, out SceneRewardTemplate value))
         {
             return value;
         }

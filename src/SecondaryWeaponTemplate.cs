@@ -173,15 +173,15 @@ public class SecondaryWeaponTemplate
     public static List<SecondaryWeaponTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<SecondaryWeaponTemplate> list = new List<SecondaryWeaponTemplate>();
         foreach (KeyValuePair<string, SecondaryWeaponTemplate> kv in msData)
         {
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -198,15 +198,15 @@ public class SecondaryWeaponTemplate
     public static SecondaryWeaponTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out SecondaryWeaponTemplate value))
+        if (msData.TryGetValue(key, out SecondaryWeaponTemplate value))
         {
             return value;
         }

@@ -110,15 +110,15 @@ public class SigninTemplate
     public static List<SigninTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<SigninTemplate> list = new List<SigninTemplate>();
         foreach (KeyValuePair<string, SigninTemplate> kv in msData)
         {
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -135,16 +135,16 @@ public class SigninTemplate
     public static SigninTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
         // Returns null when the joined key is missing.
-        if (msData.TryGetValue(text, out SigninTemplate value))
+        if (msData.TryGetValue(key, out SigninTemplate value))
         {
             return value;
         }

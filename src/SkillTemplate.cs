@@ -202,16 +202,16 @@ public class SkillTemplate
     public static List<SkillTemplate> Lis(params object[] keys)
     {
         Serialize();
-        string str = "";
+        string prefix = "";
         for (int i = 0; i < keys.Length; i++)
         {
-            str = str + keys[i] + ":";
+            prefix = prefix + keys[i] + ":";
         }
         List<SkillTemplate> list = new List<SkillTemplate>();
         foreach (KeyValuePair<string, SkillTemplate> kv in msData)
         {
             // With no keys every skill matches. Lis(3) matches "3" and "3:1" but not "30".
-            if ((kv.Key + ":").StartsWith(str))
+            if ((kv.Key + ":").StartsWith(prefix))
             {
                 list.Add(kv.Value);
             }
@@ -228,15 +228,15 @@ public class SkillTemplate
     public static SkillTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out SkillTemplate value))
+        if (msData.TryGetValue(key, out SkillTemplate value))
         {
             return value;
         }

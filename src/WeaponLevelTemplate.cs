@@ -43,15 +43,15 @@ public class WeaponLevelTemplate
     public static WeaponLevelTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out WeaponLevelTemplate value))
+        if (msData.TryGetValue(key, out WeaponLevelTemplate value))
         {
             return value;
         }

@@ -43,15 +43,15 @@ public class WeaponPropertyTemplate
     public static WeaponPropertyTemplate Tem(params object[] keys)
     {
         Serialize();
-        string text = keys[0].ToString();
+        string key = keys[0].ToString();
         if (keys.Length > 1)
         {
             for (int i = 1; i < keys.Length; i++)
             {
-                text = text + ":" + keys[i];
+                key = key + ":" + keys[i];
             }
         }
-        if (msData.TryGetValue(text, out WeaponPropertyTemplate value))
+        if (msData.TryGetValue(key, out WeaponPropertyTemplate value))
         {
             return value;
         }
